@@ -2,6 +2,7 @@ using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using System;
+using System.Collections.Generic;
 using System.Net;
 using Android.App;
 using Android.Content;
@@ -383,6 +384,14 @@ namespace content
         private bool loading_Sub_Character;
         private int current_SubCategory_Int;
         public static string users_Language;
+        public static List<appObject> theList = new List<appObject>();
+        public static List<string> appEpisodesNames = new List<string>();
+        public static List<string> characterName = new List<string>();
+        public static List<string> pageName = new List<string>();
+        public static List<int> pageNameCount = new List<int>();
+        public static bool turnOfAds;
+        public static bool appForHuawei = false;  // this is not the Huawei build: the update check runs
+        public static string devEmailAddress = "support@mediahost.example";
 
         public static void setCurrentApp()
         {
