@@ -53,7 +53,7 @@ namespace content
                 string[] lines = new[] { "" };
                 try
                 {
-                    lines = (new WebClient()).DownloadString("https://www.mediahost.example/windows/YouTubeVideoList/" + myClass.appName + "/" + myClass.appName + ".txt" + "?Random=" + f.Next(10, 100000).ToString()).Split(new string[] { System.Environment.NewLine }, StringSplitOptions.None);
+                    lines = (new WebClient()).DownloadString(myClass.mediaHost + "/windows/YouTubeVideoList/" + myClass.appName + "/" + myClass.appName + ".txt" + "?Random=" + f.Next(10, 100000).ToString()).Split(new string[] { System.Environment.NewLine }, StringSplitOptions.None);
                     Array.Reverse(lines);  // flip order for oldest to newest
                 }
                 catch
@@ -78,7 +78,7 @@ namespace content
                     Random closebutton = new Random();
                     int currVersion = this.PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode;
                     System.IO.StreamReader filelister = new
-                    System.IO.StreamReader((new WebClient()).OpenRead("https://www.mediahost.example/android/APK_SingleApps_Updates.txt" + "?Random=" + closebutton.Next(100, 10000).ToString()));
+                    System.IO.StreamReader((new WebClient()).OpenRead(myClass.mediaHost + "/android/APK_SingleApps_Updates.txt" + "?Random=" + closebutton.Next(100, 10000).ToString()));
                     string line = filelister.ReadLine();
                     while (line != null)
                     {

@@ -8,6 +8,7 @@ namespace content
         public static string apkLocation = "AnimalTales.apk";  // the APK's file name on the update host
         public static bool youTube_Type_App = false;
         public static int characterCount = 3;
+        public static string mediaHost = "https://www.mediahost.example";  // where the YouTube lists and the update list are fetched
 
         private static readonly string[] characters = { "Bunny", "Fox", "Owl" };
         private static readonly string[][] episodes =
