@@ -1,7 +1,6 @@
 // Stand-in for the Android system (Android.Content and its PM and Res parts): contexts, intents,
 // the package manager reading the manifest, and the display's resources.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Xml.Linq;
 using Android.App;
