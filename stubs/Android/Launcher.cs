@@ -95,9 +95,11 @@ namespace Android
         public static void Command(string command)
         {
             string[] words = command.Split(new[] { ' ' }, 2);
-            if (int.TryParse(command, out int number) && number >= 1 && number <= Buttons().Count)
+            List<Button> buttons = Buttons();
+            WebView view = ShownWebView();
+            if (int.TryParse(command, out int number) && number >= 1 && number <= buttons.Count)
             {
-                Buttons()[number - 1].PerformClick();
+                buttons[number - 1].PerformClick();
             }
             else if ((command == "yes" || command == "no") && Dialog != null)
             {
@@ -107,9 +109,8 @@ namespace Android
             {
                 Top.OnBackPressed();
             }
-            else if (words[0] == "link" && words.Length == 2 && ShownWebView() != null)
+            else if (words[0] == "link" && words.Length == 2 && view != null)
             {
-                WebView view = ShownWebView();
                 if (!view.Client.ShouldOverrideUrlLoading(view, new Request(Android.Net.Uri.Parse(words[1]))))
                 {
                     view.LoadUrl(words[1]);
@@ -125,9 +126,10 @@ namespace Android
         {
             var screen = new StringWriter();
             screen.WriteLine("== " + (Top?.GetType().Name ?? "home screen") + " ==");
-            if (ShownWebView() != null)
+            WebView view = ShownWebView();
+            if (view != null)
             {
-                screen.WriteLine("WebView: " + ShownWebView().Url);
+                screen.WriteLine("WebView: " + view.Url);
             }
             List<Button> buttons = Buttons();
             for (int i = 0; i < buttons.Count; i++)
