@@ -121,7 +121,7 @@ namespace content
                 updateInfo.SetMessage(langClass.instructionsBody);
                 updateInfo.SetNegativeButton(langClass.download, delegate
                 {
-                    Android.Net.Uri uri = Android.Net.Uri.Parse("http://203.0.113.10/Android/SingleApps/" + myClass.apkLocation);  // no https SSL issue
+                    Android.Net.Uri uri = Android.Net.Uri.Parse(myClass.mediaHost + "/Android/SingleApps/" + myClass.apkLocation);
                     Intent browserIntent = new Intent(Intent.ActionView, uri);
                     StartActivity(browserIntent);
                 });

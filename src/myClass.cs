@@ -8,7 +8,7 @@ namespace content
         public static string apkLocation = "AnimalTales.apk";  // the APK's file name on the update host
         public static bool youTube_Type_App = false;
         public static int characterCount = 3;
-        public static string mediaHost = "https://www.mediahost.example";  // where the YouTube lists and the update list are fetched
+        public static string mediaHost = "https://www.mediahost.example";  // where the YouTube lists, the update list and the APK are fetched
 
         private static readonly string[] characters = { "Bunny", "Fox", "Owl" };
         private static readonly string[][] episodes =

@@ -114,7 +114,7 @@ namespace content.Tests
             Launcher.Command("no");
             Intent download = Assert.Single(Launcher.HandedOn);
             Assert.Equal(Intent.ActionView, download.Action);
-            Assert.Equal("http://203.0.113.10/Android/SingleApps/" + myClass.apkLocation, download.Data.ToString());
+            Assert.Equal(myClass.mediaHost + "/Android/SingleApps/" + myClass.apkLocation, download.Data.ToString());
         }
 
         [Fact]
