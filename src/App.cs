@@ -73,11 +73,12 @@ namespace content
             if (!appForHuawei)  // no updates for Huawei
             {
                 // check if latest version and update as needed.
+                System.IO.StreamReader filelister = null;
                 try
                 {
                     Random closebutton = new Random();
                     int currVersion = this.PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode;
-                    System.IO.StreamReader filelister = new
+                    filelister = new
                     System.IO.StreamReader((new WebClient()).OpenRead(myClass.mediaHost + "/android/APK_SingleApps_Updates.txt" + "?Random=" + closebutton.Next(100, 10000).ToString()));
                     string line = filelister.ReadLine();
                     while (line != null)
@@ -93,10 +94,13 @@ namespace content
                         }
                         line = filelister.ReadLine();
                     }
-                    filelister.Close();
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    filelister?.Close();
                 }
             }
         }
