@@ -270,7 +270,7 @@ namespace content
                 langClass.success = "Erfolg";
                 langClass.noAccountSubExpired = "Konto existiert nicht oder Ihr Abonnement ist abgelaufen";
                 langClass.subscribeText = "Abonnieren";
-                langClass.ifYouChoose = "Wenn Sie sich für den Kauf entscheiden, klicken Sie bitte auf Abmelden.";
+                langClass.ifYouChoose = "Wenn Sie sich für den Kauf entscheiden, klicken Sie bitte auf Abonnieren.";
                 langClass.oncePaymentAccepted = "Sobald Ihre Zahlung angenommen wurde, kommen Sie bitte auf die Videoseite dieser App zurück und klicken Sie auf den Login-Button oben.";
                 langClass.closeText = "Schließen";
                 langClass.signInText = "Anmelden";
@@ -661,7 +661,7 @@ namespace content
                 langClass.sendEmail = "Адправіць электронную пошту";
                 langClass.noText = "Не";
                 langClass.emailSupport = "Падтрымка па электроннай пошце";
-                langClass.webSiteMoreApps = "Вэб-сайт + больш прыкладанняў + выдаленне рэкламы Узнагародзіць відэа";
+                langClass.webSiteMoreApps = "Вэб-сайт + больш прыкладанняў + выдаленне рэкламы";
                 langClass.rewardVideo = "Узнагародзіць відэа";
                 langClass.watchRewardVideo = "Глядзіце відэа з узнагародай зараз? Гэта дазваляе глядзець гэтае відэа без рэкламы.";
                 langClass.rewardVideoFinished = "Дзякуй. У гэтым відэа няма рэкламы.";
@@ -2471,7 +2471,7 @@ namespace content
                 langClass.rewardVideoFinished = "شکریہ اس ویڈیو کے کوئی اشتہار نہیں ہیں۔";
                 langClass.download = "ڈاؤن لوڈ کریں";
                 langClass.instructions = "ہدایات";
-                langClass.instructionsBody = "شروع کرنے کے لئے ڈاؤن لوڈ دبائیں۔ نیا ورژن انسٹال کرنے سے پہلے براہ کرم اس ورژن کو انسٹال کریں۔";
+                langClass.instructionsBody = "شروع کرنے کے لئے ڈاؤن لوڈ دبائیں۔ نیا ورژن انسٹال کرنے سے پہلے براہ کرم اس ورژن کو ان انسٹال کریں۔";
                 langClass.updateAvail = "تازہ کاری دستیاب ہے";
                 langClass.downloadUpdate = "کیا آپ اپ ڈیٹ ڈاؤن لوڈ کرنا چاہیں گے؟";
                 return;
