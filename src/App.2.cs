@@ -44,15 +44,17 @@ namespace content
 		{
 			// InstalledUICulture reflects the language the operating system was installed with,
 			// not CurrentUICulture. DisplayName is a full name such as a language followed by a
-			// region in brackets. The tests below match plain substrings of that name, so either
-			// the language word or the region word can select a branch.
-			string cultureName = CultureInfo.InstalledUICulture.DisplayName;
+			// region in brackets. The tests below match plain substrings of that name. They are
+			// first tried on the language alone, the part before the brackets, so that a region
+			// word cannot take a language that has a branch of its own.
+			string cultureName = CultureInfo.InstalledUICulture.DisplayName.Split('(')[0];
 
             // string.Contains is ordinal and case-sensitive, so each pattern must match the
             // capitalisation of the display name exactly. The branches are tried top to bottom and
-            // the first hit wins. A region word can therefore capture another language spoken in
-            // that region. For example, any name containing "Russia" lands here before a later
-            // branch is tried.
+            // the first hit wins. When the language alone matches none, they are tried again on
+            // the full name, so that a region word can pick the branch for another language spoken
+            // in that region. For example, any name containing "Russia" then lands here.
+            matchCultureName:
             if (cultureName.Contains("Russian") || cultureName.Contains("Russia"))
             {
                 // users_Language holds the English name of the chosen language. It is set first in
@@ -2559,8 +2561,15 @@ namespace content
                 return;
 			}
 
-			// This is the fallback, reached only when no branch above matched and returned. It
-			// also covers English itself, which has no branch of its own.
+			if (cultureName != CultureInfo.InstalledUICulture.DisplayName && !cultureName.Contains("English"))
+			{
+				cultureName = CultureInfo.InstalledUICulture.DisplayName;
+				goto matchCultureName;
+			}
+
+			// This is the fallback, reached only when no branch above matched, neither on the
+			// language alone nor on the full name. It also covers English itself, whatever its
+			// region, which has no branch of its own.
 			users_Language = "English";
             langClass.noInternet = "No Internet";
             langClass.goBackLoadAnotherVideo = "Please go back to episode selection and load another video";

@@ -31,6 +31,8 @@ namespace content.Tests
         [Theory]
         [InlineData("ru_RU.UTF-8", "[1] Поддержка по электронной почте")]
         [InlineData("is_IS.UTF-8", "[1] Email Support")]
+        [InlineData("ta_LK.UTF-8", "[1] மின்னஞ்சல் ஆதரவு")]  // the language, not Sri Lanka's Sinhala
+        [InlineData("en_NZ.UTF-8", "[1] Email Support")]  // English, not New Zealand's Maori
         public void TextsComeInTheDevicesLanguageElseEnglish(string lang, string firstButton)
         {
             var start = new ProcessStartInfo("mono", "content.exe")
