@@ -1,30 +1,5 @@
-using Android;
-using Android.Content.PM;
 using Android.App;
-using Android.OS;
-using Android.Widget;
-using Android.Media;
-using Android.Provider;
-using Android.Content;
-using Android.Runtime;
-using Android.Views;
-using System;
-using Android.Graphics;
 using System.Globalization;
-using Android.Net;
-using Java.Net;
-using Java.IO;
-using Android.Views.InputMethods;
-using Android.Text;
-using Android.Text.Method;
-
-using Android.Content.Res;
-
-using Android.Database;
-
-using Microsoft.AppCenter;
-using Microsoft.AppCenter.Analytics;
-using Microsoft.AppCenter.Crashes;
 
 namespace content
 {

@@ -4,12 +4,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Webkit;
-using Android.Widget;
-using Android.App.Roles;
-using static Android.Provider.MediaStore;
-using static Android.Net.Wifi.WifiEnterpriseConfig;
-using Microsoft.AppCenter.Crashes;
-using Microsoft.AppCenter.Analytics;
 
 namespace content
 {

@@ -113,5 +113,3 @@ namespace Android.App
         }
     }
 }
-
-namespace Android.App.Roles { }

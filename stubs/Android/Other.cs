@@ -1,5 +1,5 @@
 // Stand-in for the Android system: the smaller namespaces that src calls (Android.OS,
-// Android.Graphics, Android.Util, Android.Net, Android.Runtime), and those it only imports.
+// Android.Graphics, Android.Util, Android.Net, Android.Runtime).
 using System;
 using System.Collections.Generic;
 
@@ -68,16 +68,6 @@ namespace Android.Net
     }
 }
 
-namespace Android.Net.Wifi
-{
-    public class WifiEnterpriseConfig { }
-}
-
-namespace Android.Provider
-{
-    public class MediaStore { }
-}
-
 namespace Android.Runtime
 {
     // Names the Resource class that Resource.designer.cs holds.
@@ -90,10 +80,3 @@ namespace Android.Runtime
         public bool IsApplication { get; set; }
     }
 }
-
-namespace Android.Media { }
-namespace Android.Text { }
-namespace Android.Text.Method { }
-namespace Android.Database { }
-namespace Java.Net { }
-namespace Java.IO { }

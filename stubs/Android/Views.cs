@@ -101,8 +101,6 @@ namespace Android.Views
     }
 }
 
-namespace Android.Views.InputMethods { }
-
 namespace Android.Widget
 {
     using Android.Views;
