@@ -49,11 +49,11 @@ namespace content
         {
             if (myClass.youTube_Type_App == true)
             {
-                Random f = new Random();
+                Random random = new Random();
                 string[] lines = new[] { "" };
                 try
                 {
-                    lines = (new WebClient()).DownloadString(myClass.mediaHost + "/windows/YouTubeVideoList/" + myClass.appName + "/" + myClass.appName + ".txt" + "?Random=" + f.Next(10, 100000).ToString()).Split(new string[] { System.Environment.NewLine }, StringSplitOptions.None);
+                    lines = (new WebClient()).DownloadString(myClass.mediaHost + "/windows/YouTubeVideoList/" + myClass.appName + "/" + myClass.appName + ".txt" + "?Random=" + random.Next(10, 100000).ToString()).Split(new string[] { System.Environment.NewLine }, StringSplitOptions.None);
                     Array.Reverse(lines);  // flip order for oldest to newest
                 }
                 catch
@@ -73,14 +73,14 @@ namespace content
             if (!appForHuawei)  // no updates for Huawei
             {
                 // check if latest version and update as needed.
-                System.IO.StreamReader filelister = null;
+                System.IO.StreamReader updateListReader = null;
                 try
                 {
-                    Random closebutton = new Random();
+                    Random random = new Random();
                     int currVersion = this.PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode;
-                    filelister = new
-                    System.IO.StreamReader((new WebClient()).OpenRead(myClass.mediaHost + "/android/APK_SingleApps_Updates.txt" + "?Random=" + closebutton.Next(100, 10000).ToString()));
-                    string line = filelister.ReadLine();
+                    updateListReader = new
+                    System.IO.StreamReader((new WebClient()).OpenRead(myClass.mediaHost + "/android/APK_SingleApps_Updates.txt" + "?Random=" + random.Next(100, 10000).ToString()));
+                    string line = updateListReader.ReadLine();
                     while (line != null)
                     {
                         if (line.Contains(myClass.appName + "="))
@@ -92,7 +92,7 @@ namespace content
                             }
                             break;
                         }
-                        line = filelister.ReadLine();
+                        line = updateListReader.ReadLine();
                     }
                 }
                 catch
@@ -100,7 +100,7 @@ namespace content
                 }
                 finally
                 {
-                    filelister?.Close();
+                    updateListReader?.Close();
                 }
             }
         }
@@ -262,22 +262,22 @@ namespace content
             verseSelectorScrollViewerTable.RemoveAllViews();
             verseSelectorScrollViewer.ScrollTo(0, 0); // puts loading at top
             loading_Sub_Character = true;
-            int f = Convert.ToInt32(((Button)sender).MinWidth.ToString());
-            int j = pageNameCount[f];
-            int episodeCount = 0;
-            for (int i = 1; i <= f - 1; i++)
+            int character = Convert.ToInt32(((Button)sender).MinWidth.ToString());
+            int characterEpisodeCount = pageNameCount[character];
+            int episodeOffset = 0;
+            for (int i = 1; i <= character - 1; i++)
             {
-                episodeCount = episodeCount + pageNameCount[i];
+                episodeOffset = episodeOffset + pageNameCount[i];
             }
-            for (int a = 1; a <= j; a++)
+            for (int a = 1; a <= characterEpisodeCount; a++)
             {
-                string episodeName = appEpisodesNames[episodeCount + a];
+                string episodeName = appEpisodesNames[episodeOffset + a];
                 if (episodeName != "")
                 {
                     Button btn = new Button(this);
                     btn.Text = a.ToString() + ". " + episodeName.ToString();
                     btn.SetTextSize(Android.Util.ComplexUnitType.Dip, 22f);
-                    btn.Tag = f;
+                    btn.Tag = character;
                     btn.SetMinWidth(a);
                     btn.Gravity = GravityFlags.Left;
                     btn.SetTextColor(Color.Red);
@@ -293,7 +293,7 @@ namespace content
                     layoutParams2.TopMargin = 20;
                     layoutParams2.Gravity = GravityFlags.Center;
                     tRow.LayoutParameters = layoutParams2;
-                    if (a == j)
+                    if (a == characterEpisodeCount)
                     {
                         TableRow tlr1 = new TableRow(this);
                         Button btn1 = new Button(this);
@@ -351,20 +351,20 @@ namespace content
 
         private void episodeTapped(object sender, EventArgs e)
         {
-            Button butt = (Button)sender;
-            int episode = Convert.ToInt32(butt.Tag.ToString());  // tells what App we are choosing
+            Button btn = (Button)sender;
+            int appIndex = Convert.ToInt32(btn.Tag.ToString());  // tells what App we are choosing
             string nav_url = "";
             if (loading_Sub_Character)
             {
-                nav_url = theList[episode].folderLocation + "/" + butt.MinWidth.ToString() + ".mp4";
+                nav_url = theList[appIndex].folderLocation + "/" + btn.MinWidth.ToString() + ".mp4";
             }
             else
             {
-                nav_url = theList[Convert.ToInt32(butt.Tag.ToString())].folderLocation + "/" + butt.MinWidth.ToString() + ".mp4";
+                nav_url = theList[Convert.ToInt32(btn.Tag.ToString())].folderLocation + "/" + btn.MinWidth.ToString() + ".mp4";
             }
             Intent intent = new Intent(ApplicationContext, typeof(playerPage));
             intent.PutExtra("videoUrl", nav_url);
-            intent.PutExtra("Episode", butt.MinWidth.ToString());
+            intent.PutExtra("Episode", btn.MinWidth.ToString());
             intent.AddFlags(ActivityFlags.ReorderToFront);
             StartActivity(intent);
         }

@@ -95,20 +95,20 @@ namespace content
             }
 
             [Obsolete]
-            public override bool ShouldOverrideUrlLoading(WebView view, string request)
+            public override bool ShouldOverrideUrlLoading(WebView view, string url)
             {
 
                 // Every tapped link leaves the app: addresses containing "lordato" open the
                 // site's home page in the browser, all others open as tapped. Returning true keeps
                 // the player page itself from ever navigating away.
                 var intent = new Intent(Intent.ActionView);
-                if (request.Contains("lordato"))
+                if (url.Contains("lordato"))
                 {
                     intent.SetData(Android.Net.Uri.Parse("https://www.lordato.example"));
                 }
                 else
                 {
-                    intent.SetData(Android.Net.Uri.Parse(request));
+                    intent.SetData(Android.Net.Uri.Parse(url));
                 }
 
                 // No activity may handle the address, or it may not parse; the failure is
