@@ -35,7 +35,7 @@ namespace content
 
             verseSelectorScrollViewer = FindViewById<ScrollView>(Resource.Id.verseSelectorScrollView);
             verseSelectorScrollViewerTable = FindViewById<TableLayout>(Resource.Id.appList);
-            verseSelectorScrollViewerTable.SetPadding((int)20f, (int)0f, (int)20f, (int)0f);
+            verseSelectorScrollViewerTable.SetPadding(20, 0, 20, 0);
 
             setCurrentApp();
 
@@ -43,11 +43,11 @@ namespace content
 
             main();
 
-            checkIf_APK_Update();  // check herer if APK needs update Android only
+            checkIf_APK_Update();  // check here if APK needs update Android only
         }
         private void youTube_Video_List_Download()
         {
-            if (myClass.youTube_Type_App == true)
+            if (myClass.youTube_Type_App)
             {
                 Random random = new Random();
                 string[] lines = new[] { "" };
@@ -78,8 +78,7 @@ namespace content
                 {
                     Random random = new Random();
                     int currVersion = this.PackageManager.GetPackageInfo(this.PackageName, 0).VersionCode;
-                    updateListReader = new
-                    System.IO.StreamReader((new WebClient()).OpenRead(myClass.mediaHost + "/android/APK_SingleApps_Updates.txt" + "?Random=" + random.Next(100, 10000).ToString()));
+                    updateListReader = new System.IO.StreamReader((new WebClient()).OpenRead(myClass.mediaHost + "/android/APK_SingleApps_Updates.txt" + "?Random=" + random.Next(100, 10000).ToString()));
                     string line = updateListReader.ReadLine();
                     while (line != null)
                     {
@@ -160,7 +159,7 @@ namespace content
                         btn.SetTextColor(Color.Red);
                         btn.SetBackgroundColor(Color.White);
                         btn.SetTextSize(Android.Util.ComplexUnitType.Dip, 22f);
-                        btn.Tag = (int)1;
+                        btn.Tag = 1;
                         btn.Gravity = GravityFlags.Left;
                         btn.SetPadding(50, btn.PaddingTop, btn.PaddingRight, btn.PaddingBottom);
                         if (a == 0)
@@ -233,7 +232,7 @@ namespace content
                 else
                 {
                     btn1.Text = pageName[a - 1];
-                    btn1.SetMinWidth((a - 1));
+                    btn1.SetMinWidth(a - 1);
                     btn1.Click += subCharacter_Tapped;
                 }
                 TableRow.LayoutParams layoutParams = new TableRow.LayoutParams((this.Resources.DisplayMetrics.WidthPixels - 20 - 20), ViewGroup.LayoutParams.WrapContent);
@@ -262,7 +261,7 @@ namespace content
             verseSelectorScrollViewerTable.RemoveAllViews();
             verseSelectorScrollViewer.ScrollTo(0, 0); // puts loading at top
             loading_Sub_Character = true;
-            int character = Convert.ToInt32(((Button)sender).MinWidth.ToString());
+            int character = ((Button)sender).MinWidth;
             int characterEpisodeCount = pageNameCount[character];
             int episodeOffset = 0;
             for (int i = 1; i <= character - 1; i++)
@@ -275,7 +274,7 @@ namespace content
                 if (episodeName != "")
                 {
                     Button btn = new Button(this);
-                    btn.Text = a.ToString() + ". " + episodeName.ToString();
+                    btn.Text = a.ToString() + ". " + episodeName;
                     btn.SetTextSize(Android.Util.ComplexUnitType.Dip, 22f);
                     btn.Tag = character;
                     btn.SetMinWidth(a);
