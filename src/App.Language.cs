@@ -10,9 +10,9 @@ namespace content
         /// <summary>
         /// Picks the on-screen language from the device's installed interface culture and fills
         /// every langClass text field for it. It also records the chosen language name in
-        /// users_Language. Each branch assigns the same 35 langClass fields and then returns. The
+        /// users_Language. Each branch assigns the same 36 langClass fields and then returns. The
         /// English block at the end runs only when no branch matched. A field that a branch leaves
-        /// out keeps whatever value it held before this call, so every branch has to set all 35
+        /// out keeps whatever value it held before this call, so every branch has to set all 36
         /// fields.
         /// </summary>
         private void loadLanguage()
